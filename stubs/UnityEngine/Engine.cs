@@ -34,7 +34,7 @@ namespace UnityEngine
             foreach (Transform child in gameObject.transform) AddActive(child.gameObject, active);
         }
 
-        static IEnumerable<T> ActiveComponents<T>() => Active().SelectMany(g => g.components.OfType<T>()).ToList();
+        static List<T> ActiveComponents<T>() => Active().SelectMany(g => g.components.OfType<T>()).ToList();
 
         public static void Frame()
         {
@@ -58,7 +58,7 @@ namespace UnityEngine
         // each collider is a 1x1 box round its object's position
         static void Triggers()
         {
-            var colliders = ActiveComponents<Collider2D>().Where(c => c.enabled).ToList();
+            var colliders = ActiveComponents<Collider2D>();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
