@@ -159,6 +159,8 @@ public class GameTests
         Hold("a", 20);
         Frames(100);
         Near(waved.x, waved.y, Position("mouse"));
+        // there it stands still
+        Assert.Equal("idleFrontView01", Get<SpriteRenderer>("mouse").sprite.name);
     }
 
     [Fact]
@@ -292,15 +294,18 @@ public class GameTests
     }
 
     [Fact]
-    public void ASimpleTimerMustBeStartedAndStandsStillWhilePaused()
+    public void ASimpleTimerMustBeStartedAndLeavesOutItsPauses()
     {
         var timer = new SimpleTimer();
         Assert.Throws<Exception>(() => timer.getElapsedTime());
         timer.start();
         timer.pause();
         double paused = timer.getElapsedTime();
-        Thread.Sleep(30);
+        Thread.Sleep(300);
         Assert.Equal(paused, timer.getElapsedTime());
+        // the pause is not counted once it resumes
+        timer.resume();
+        Assert.InRange(timer.getElapsedTime(), paused, paused + 200);
     }
 
     [Fact]

@@ -87,6 +87,7 @@ public class Mouse : MonoBehaviour {
     void moveTowardsLastWaved()
     {
         transform.position += Vector3.Normalize(getDistanceToLastWaved()) * Time.deltaTime * speed;
+        if (getDistanceToLastWaved().magnitude < Time.deltaTime * speed) runningToWave = false;
     }
 	void OnCollisionEnter2D(Collision2D other){
 		if (other.transform.parent.name.Equals ("wallsParent") || other.transform.parent.parent.name.Equals ("buttonDoorManager")) {

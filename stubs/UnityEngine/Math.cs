@@ -20,10 +20,12 @@ namespace UnityEngine
 
         public static Vector3 operator *(float d, Vector3 a) => a * d;
 
+        public float magnitude => System.MathF.Sqrt(x * x + y * y + z * z);
+
         // a zero vector stays zero
         public static Vector3 Normalize(Vector3 value)
         {
-            float length = System.MathF.Sqrt(value.x * value.x + value.y * value.y + value.z * value.z);
+            float length = value.magnitude;
             return length > 0 ? value * (1 / length) : value;
         }
     }

@@ -67,6 +67,7 @@ public class SimpleTimer
 
     public void resume()
     {
+        if (paused) StartTime += DateTime.Now - pauseTime;
         paused = false;
     }
 }
