@@ -16,7 +16,7 @@ public class DoorButtonManager : MonoBehaviour {
 		if(whichLevel == 1){
 			doors = 1;
 			buttons = 1;
-			InstaDoBu(buttons, doors);
+			makeButtonsAndDoors(buttons, doors);
 			
 			Doors[0].transform.position = new Vector3(2,-2.3f,0);
 			Buttons[0].transform.position = new Vector3(-6,-2,0);
@@ -31,7 +31,7 @@ public class DoorButtonManager : MonoBehaviour {
 		else if(whichLevel == 2){
 			buttons = 2;
 			doors = 4;
-			InstaDoBu(buttons, doors);
+			makeButtonsAndDoors(buttons, doors);
 			
 			Doors[0].transform.position = new Vector3(-2, 3.4f, 0);
 			Buttons[0].transform.position = new Vector3(-3, -2, 0);
@@ -54,7 +54,7 @@ public class DoorButtonManager : MonoBehaviour {
 			
 			doors = 7;
 			buttons = 3;
-			InstaDoBu(buttons, doors);
+			makeButtonsAndDoors(buttons, doors);
 			
 			Doors[0].transform.position = new Vector3(-3.4f, -2.3f, 0);
 			Doors[1].transform.position = new Vector3(4  , -5  , 0);
@@ -86,7 +86,7 @@ public class DoorButtonManager : MonoBehaviour {
 
 		    doors = 9;
 		    buttons = 3;
-		    InstaDoBu(buttons, doors);
+		    makeButtonsAndDoors(buttons, doors);
 		
 		    Doors[0].transform.position = new Vector3(-9, 2, 0);
 		    Doors[1].transform.position = new Vector3(-6.2f, 0, 0);
@@ -116,7 +116,7 @@ public class DoorButtonManager : MonoBehaviour {
 	}
 	
 	//helper method, creates the buttons and doors. Yeah...
-	void InstaDoBu(int buttons, int doors){
+	void makeButtonsAndDoors(int buttons, int doors){
 		Doors = new GameObject[doors];
 		Buttons = new GameObject[buttons];
 		for(;doors > 0;doors--){
